@@ -849,7 +849,7 @@ namespace GALTAVO
                                 {
                                     if (displayBuffer[i] == 46)
                                     {
-                                        s = s + ',';
+                                        s = s + '.';
                                     }
                                     else
                                     {
@@ -874,7 +874,7 @@ namespace GALTAVO
 
                             if (displayBuffer[19] == 72) devParametrs.CurrentActive = 0;
                             else if (displayBuffer[19] == 80) devParametrs.CurrentActive = 1;
-                            else if (((displayBuffer[19] >= 48) && (displayBuffer[19] <= 57)) && (displayBuffer[19] == 45)) devParametrs.CurrentActive = 2;
+                            else if (((displayBuffer[19] >= 48) && (displayBuffer[19] <= 57)) && (displayBuffer[17] == 45)) devParametrs.CurrentActive = 2;
                             string s = string.Empty;
                             for (int i = 2; i < 19; i++)
                             {
@@ -882,7 +882,7 @@ namespace GALTAVO
                                 {
                                     if (displayBuffer[i] == 46)
                                     {
-                                        s = s + ',';
+                                        s = s + '.';
                                     }
                                     else
                                     {
@@ -1265,7 +1265,7 @@ namespace GALTAVO
 
             try
             {
-                File.Copy(applicationPath + "Data\\base.xls", applicationPath + "Data\\Temp\\" + fileName);
+                File.Copy(applicationPath + "Data/base.xls", applicationPath + "Data/Temp/" + fileName);
             }
             catch
             {
@@ -1278,7 +1278,7 @@ namespace GALTAVO
     
             try
             {
-                string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + applicationPath + "Data\\Temp\\" + fileName + ";Extended Properties=Excel 8.0;";
+                string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + applicationPath + "Data/Temp/" + fileName + ";Extended Properties=Excel 8.0;";
                 OleDbConnection connection = new OleDbConnection(connectionString);
                 connection.Open();
 
@@ -1297,7 +1297,7 @@ namespace GALTAVO
                 connection.Close();
                 connection.Dispose();
 
-                File.Move(applicationPath + "Data\\Temp\\" + fileName, struct_temp.FilePath);
+                File.Move(applicationPath + "Data/Temp/" + fileName, struct_temp.FilePath);
             }
             catch
             {
@@ -1307,7 +1307,7 @@ namespace GALTAVO
                 //Попытка удаления временного файла
                 try
                 {
-                    File.Delete(applicationPath + "Data\\Temp\\" + fileName);
+                    File.Delete(applicationPath + "Data/Temp/" + fileName);
                     saveTableClose.Set();
                     return;
                 }
@@ -1415,7 +1415,7 @@ namespace GALTAVO
             }
             try
             {
-                File.Copy(applicationPath + "Data\\baseAll.xls", applicationPath + "Data\\Temp\\" + fileName);
+                File.Copy(applicationPath + "Data/baseAll.xls", applicationPath + "Data/Temp/" + fileName);
             }
             catch
             {
@@ -1432,7 +1432,7 @@ namespace GALTAVO
             OleDbConnection connection;
             try
             {
-                string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + applicationPath + "Data\\Temp\\" + fileName + ";Extended Properties=Excel 8.0;";
+                string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + applicationPath + "Data/Temp/" + fileName + ";Extended Properties=Excel 8.0;";
                 connection = new OleDbConnection(connectionString);
                 connection.Open();
             }
@@ -1447,7 +1447,7 @@ namespace GALTAVO
                 //Попытка удаления временного файла
                 try
                 {
-                    File.Delete(applicationPath + "Data\\Temp\\" + fileName);
+                    File.Delete(applicationPath + "Data/Temp/" + fileName);
                     saveTableClose.Set();
                     return;
                 }
@@ -1520,7 +1520,7 @@ namespace GALTAVO
                 //Попытка удаления временного файла
                 try
                 {
-                    File.Delete(applicationPath + "Data\\Temp\\" + fileName);
+                    File.Delete(applicationPath + "Data/Temp/" + fileName);
                     saveTableClose.Set();
                     return;
                 }
@@ -1532,7 +1532,7 @@ namespace GALTAVO
             }
             try
             {
-                File.Move(applicationPath + "Data\\Temp\\" + fileName, struct_temp.FilePath);
+                File.Move(applicationPath + "Data/Temp/" + fileName, struct_temp.FilePath);
             }
             catch
             {
@@ -1545,7 +1545,7 @@ namespace GALTAVO
                 //Попытка удаления временного файла
                 try
                 {
-                    File.Delete(applicationPath + "Data\\Temp\\" + fileName);
+                    File.Delete(applicationPath + "Data/Temp/" + fileName);
                     saveTableClose.Set();
                     return;
                 }
@@ -1854,7 +1854,7 @@ namespace GALTAVO
 
             try
             {
-                string[] files = Directory.GetFiles(applicationPath + "Data\\Temp");
+                string[] files = Directory.GetFiles(applicationPath + "Data/Temp");
                 foreach (string file in files)
                 {
                     File.Delete(file);
@@ -2206,7 +2206,7 @@ namespace GALTAVO
                     //Заполнение регистра индикатора
                     if ((displayBuffer[i] > 32 && displayBuffer[i] < 128) || (displayBuffer[i] > 159))
                     {
-                        panelDisplay[i].BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\Font\\" + displayBuffer[i].ToString(CultureInfo.InvariantCulture) + ".png");
+                        panelDisplay[i].BackgroundImage = Image.FromFile(applicationPath + "Data/Image/Font/" + displayBuffer[i].ToString(CultureInfo.InvariantCulture) + ".png");
                     }
                     else
                     {
@@ -2459,11 +2459,11 @@ namespace GALTAVO
         }
         private void panel19_MouseDown(object sender, MouseEventArgs e)
         {
-            panel19.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\quit_button_click.png");
+            panel19.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/quit_button_click.png");
         }
         private void panel19_MouseUp(object sender, MouseEventArgs e)
         {
-            panel19.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\quit_button.png");
+            panel19.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/quit_button.png");
 
             Thread thread = new Thread(QuitCallibration);
             thread.IsBackground = true;
@@ -2472,7 +2472,7 @@ namespace GALTAVO
         }
         private void panel5_MouseDown(object sender, MouseEventArgs e)
         {
-            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\1_button_click.png");
+            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/1_button_click.png");
             //Создание потока отправки команды нажатия кнопки 1
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2481,13 +2481,13 @@ namespace GALTAVO
         }
         private void panel5_MouseUp(object sender, MouseEventArgs e)
         {
-            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\1_button.png");
+            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/1_button.png");
         }
         private void panel6_MouseDown(object sender, MouseEventArgs e)
         {
             if (buttonPressClose.WaitOne(TimeSpan.Zero))
             {
-                panel6.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\2_button_click.png");
+                panel6.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/2_button_click.png");
                 //Создание потока отправки числа нажатий кнопки 2
                 Thread thread = new Thread(ButtonPressType1Thread);
                 thread.IsBackground = true;
@@ -2498,11 +2498,11 @@ namespace GALTAVO
         private void panel6_MouseUp(object sender, MouseEventArgs e)
         {
             buttonPressExit.Set();
-            panel6.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\2_button.png");
+            panel6.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/2_button.png");
         }
         private void panel7_MouseDown(object sender, MouseEventArgs e)
         {
-            panel7.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\3_button_click.png");
+            panel7.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/3_button_click.png");
             //Создание потока отправки команды нажатия кнопки 3
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2511,13 +2511,13 @@ namespace GALTAVO
         }
         private void panel7_MouseUp(object sender, MouseEventArgs e)
         {
-            panel7.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\3_button.png");
+            panel7.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/3_button.png");
         }
         private void panel8_MouseDown(object sender, MouseEventArgs e)
         {
             if (buttonPressClose.WaitOne(TimeSpan.Zero))
             {
-                panel8.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\4_button_click.png");
+                panel8.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/4_button_click.png");
                 //Создание потока отправки числа нажатий кнопки 4
                 Thread thread = new Thread(ButtonPressType1Thread);
                 thread.IsBackground = true;
@@ -2528,11 +2528,11 @@ namespace GALTAVO
         private void panel8_MouseUp(object sender, MouseEventArgs e)
         {
             buttonPressExit.Set();
-            panel8.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\4_button.png");
+            panel8.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/4_button.png");
         }
         private void panel9_MouseDown(object sender, MouseEventArgs e)
         {
-            panel9.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\5_button_click.png");
+            panel9.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/5_button_click.png");
             //Создание потока отправки команды нажатия кнопки 5
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2541,13 +2541,13 @@ namespace GALTAVO
         }
         private void panel9_MouseUp(object sender, MouseEventArgs e)
         {
-            panel9.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\5_button.png");
+            panel9.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/5_button.png");
         }
         private void panel10_MouseDown(object sender, MouseEventArgs e)
         {
             if (buttonPressClose.WaitOne(TimeSpan.Zero))
             {
-                panel10.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\6_button_click.png");
+                panel10.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/6_button_click.png");
                 //Создание потока отправки числа нажатий кнопки 6
                 Thread thread = new Thread(ButtonPressType1Thread);
                 thread.IsBackground = true;
@@ -2558,11 +2558,11 @@ namespace GALTAVO
         private void panel10_MouseUp(object sender, MouseEventArgs e)
         {
             buttonPressExit.Set();
-            panel10.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\6_button.png");
+            panel10.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/6_button.png");
         }
         private void panel11_MouseDown(object sender, MouseEventArgs e)
         {
-            panel11.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\7_button_click.png");
+            panel11.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/7_button_click.png");
             //Создание потока отправки команды нажатия кнопки 7
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2571,13 +2571,13 @@ namespace GALTAVO
         }
         private void panel11_MouseUp(object sender, MouseEventArgs e)
         {
-            panel11.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\7_button.png");
+            panel11.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/7_button.png");
         }
         private void panel12_MouseDown(object sender, MouseEventArgs e)
         {
             if (buttonPressClose.WaitOne(TimeSpan.Zero))
             {
-                panel12.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\8_button_click.png");
+                panel12.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/8_button_click.png");
                 //Создание потока отправки числа нажатий кнопки 8
                 Thread thread = new Thread(ButtonPressType1Thread);
                 thread.IsBackground = true;
@@ -2588,11 +2588,11 @@ namespace GALTAVO
         private void panel12_MouseUp(object sender, MouseEventArgs e)
         {
             buttonPressExit.Set();
-            panel12.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\8_button.png");
+            panel12.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/8_button.png");
         }
         private void panel13_MouseDown(object sender, MouseEventArgs e)
         {
-            panel13.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\9_button_click.png");
+            panel13.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/9_button_click.png");
             //Создание потока отправки команды нажатия кнопки 9
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2601,11 +2601,11 @@ namespace GALTAVO
         }
         private void panel13_MouseUp(object sender, MouseEventArgs e)
         {
-            panel13.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\9_button.png");
+            panel13.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/9_button.png");
         }
         private void panel14_MouseDown(object sender, MouseEventArgs e)
         {
-            panel14.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\shift_button_click.png");
+            panel14.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/shift_button_click.png");
             //Создание потока отправки команды нажатия кнопки sh
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2614,11 +2614,11 @@ namespace GALTAVO
         }
         private void panel14_MouseUp(object sender, MouseEventArgs e)
         {
-            panel14.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\shift_button.png");
+            panel14.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/shift_button.png");
         }
         private void panel15_MouseDown(object sender, MouseEventArgs e)
         {
-            panel15.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\0_button_click.png");
+            panel15.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/0_button_click.png");
             //Создание потока отправки команды нажатия кнопки 0
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2627,11 +2627,11 @@ namespace GALTAVO
         }
         private void panel15_MouseUp(object sender, MouseEventArgs e)
         {
-            panel15.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\0_button.png");
+            panel15.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/0_button.png");
         }
         private void panel16_MouseDown(object sender, MouseEventArgs e)
         {
-            panel16.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\mode_button_click.png");
+            panel16.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/mode_button_click.png");
             //Создание потока отправки команды нажатия кнопки mode
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2640,11 +2640,11 @@ namespace GALTAVO
         }
         private void panel16_MouseUp(object sender, MouseEventArgs e)
         {
-            panel16.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\mode_button.png");
+            panel16.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/mode_button.png");
         }
         private void panel4_MouseDown(object sender, MouseEventArgs e)
         {
-            panel4.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\UI_button_click.png");
+            panel4.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/UI_button_click.png");
             //Создание потока отправки команды нажатия кнопки U/I
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2653,11 +2653,11 @@ namespace GALTAVO
         }
         private void panel4_MouseUp(object sender, MouseEventArgs e)
         {
-            panel4.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\UI_button.png");
+            panel4.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/UI_button.png");
         }
         private void panel3_MouseDown(object sender, MouseEventArgs e)
         {
-            panel3.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\save_button_click.png");
+            panel3.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/save_button_click.png");
             //Создание потока отправки команды нажатия кнопки save
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2666,11 +2666,11 @@ namespace GALTAVO
         }
         private void panel3_MouseUp(object sender, MouseEventArgs e)
         {
-            panel3.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\save_button.png");
+            panel3.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/save_button.png");
         }
         private void panel2_MouseDown(object sender, MouseEventArgs e)
         {
-            panel2.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\tab_button_click.png");
+            panel2.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/tab_button_click.png");
             //Создание потока отправки команды нажатия кнопки tab
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2679,11 +2679,11 @@ namespace GALTAVO
         }
         private void panel2_MouseUp(object sender, MouseEventArgs e)
         {
-            panel2.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\tab_button.png");
+            panel2.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/tab_button.png");
         }
         private void panel1_MouseDown(object sender, MouseEventArgs e)
         {
-            panel1.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\menu_button_click.png");
+            panel1.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/menu_button_click.png");
             //Создание потока отправки команды нажатия кнопки menu
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
@@ -2692,7 +2692,7 @@ namespace GALTAVO
         }
         private void panel1_MouseUp(object sender, MouseEventArgs e)
         {
-            panel1.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\menu_button.png");
+            panel1.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/menu_button.png");
         }
         //Обработчики клавиатурных команд для управления прибором
         private void Form1_KeyDown(object sender, KeyEventArgs e)
@@ -2728,7 +2728,7 @@ namespace GALTAVO
                         //Нажатие Num0
                         case Keys.NumPad0:
                             if (panel15.Enabled == false) break;
-                            panel15.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\0_button_click.png");
+                            panel15.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/0_button_click.png");
                             //Создание потока отправки команды нажатия кнопки 0
                             Thread thread = new Thread(ButtonPressType0Thread);
                             thread.IsBackground = true;
@@ -2738,7 +2738,7 @@ namespace GALTAVO
                         //Нажатие Num1
                         case Keys.NumPad1:
                             if (panel5.Enabled == false) break;
-                            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\1_button_click.png");
+                            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/1_button_click.png");
                             //Создание потока отправки команды нажатия кнопки 1
                             Thread thread1 = new Thread(ButtonPressType0Thread);
                             thread1.IsBackground = true;
@@ -2748,7 +2748,7 @@ namespace GALTAVO
                         //Нажатие Num2
                         case Keys.NumPad2:
                             if ((panel6.Enabled == false) || (buttonPressClose.WaitOne(TimeSpan.Zero) == false)) break;
-                            panel6.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\2_button_click.png");
+                            panel6.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/2_button_click.png");
                             //Создание потока отправки числа нажатий кнопки 2
                             Thread thread2 = new Thread(ButtonPressType1Thread);
                             thread2.IsBackground = true;
@@ -2758,7 +2758,7 @@ namespace GALTAVO
                         //Нажатие Num3
                         case Keys.NumPad3:
                             if (panel7.Enabled == false) break;
-                            panel7.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\3_button_click.png");
+                            panel7.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/3_button_click.png");
                             //Создание потока отправки команды нажатия кнопки 3
                             Thread thread3 = new Thread(ButtonPressType0Thread);
                             thread3.IsBackground = true;
@@ -2768,7 +2768,7 @@ namespace GALTAVO
                         //Нажатие Num4
                         case Keys.NumPad4:
                             if ((panel8.Enabled == false) || (buttonPressClose.WaitOne(TimeSpan.Zero) == false)) break;
-                            panel8.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\4_button_click.png");
+                            panel8.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/4_button_click.png");
                             //Создание потока отправки числа нажатий кнопки 4
                             Thread thread4 = new Thread(ButtonPressType1Thread);
                             thread4.IsBackground = true;
@@ -2778,7 +2778,7 @@ namespace GALTAVO
                         //Нажатие Num5
                         case Keys.NumPad5:
                             if (panel9.Enabled == false) break;
-                            panel9.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\5_button_click.png");
+                            panel9.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/5_button_click.png");
                             //Создание потока отправки команды нажатия кнопки 5
                             Thread thread5 = new Thread(ButtonPressType0Thread);
                             thread5.IsBackground = true;
@@ -2788,7 +2788,7 @@ namespace GALTAVO
                         //Нажатие Num6
                         case Keys.NumPad6:
                             if ((panel10.Enabled == false) || (buttonPressClose.WaitOne(TimeSpan.Zero) == false)) break;
-                            panel10.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\6_button_click.png");
+                            panel10.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/6_button_click.png");
                             //Создание потока отправки числа нажатий кнопки 6
                             Thread thread6 = new Thread(ButtonPressType1Thread);
                             thread6.IsBackground = true;
@@ -2798,7 +2798,7 @@ namespace GALTAVO
                         //Нажатие Num7
                         case Keys.NumPad7:
                             if (panel11.Enabled == false) break;
-                            panel11.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\7_button_click.png");
+                            panel11.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/7_button_click.png");
                             //Создание потока отправки команды нажатия кнопки 7
                             Thread thread7 = new Thread(ButtonPressType0Thread);
                             thread7.IsBackground = true;
@@ -2808,7 +2808,7 @@ namespace GALTAVO
                         //Нажатие Num8
                         case Keys.NumPad8:
                             if ((panel12.Enabled == false) || (buttonPressClose.WaitOne(TimeSpan.Zero) == false)) break;
-                            panel12.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\8_button_click.png");
+                            panel12.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/8_button_click.png");
                             //Создание потока отправки числа нажатий кнопки 8
                             Thread thread8 = new Thread(ButtonPressType1Thread);
                             thread8.IsBackground = true;
@@ -2818,7 +2818,7 @@ namespace GALTAVO
                         //Нажатие Num9
                         case Keys.NumPad9:
                             if (panel13.Enabled == false) break;
-                            panel13.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\9_button_click.png");
+                            panel13.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/9_button_click.png");
                             //Создание потока отправки команды нажатия кнопки 9
                             Thread thread9 = new Thread(ButtonPressType0Thread);
                             thread9.IsBackground = true;
@@ -2828,7 +2828,7 @@ namespace GALTAVO
                         //Нажатие NumSub
                         case Keys.Subtract:
                             if (panel16.Enabled == false) break;
-                            panel16.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\mode_button_click.png");
+                            panel16.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/mode_button_click.png");
                             //Создание потока отправки команды нажатия кнопки SUB
                             Thread thread10 = new Thread(ButtonPressType0Thread);
                             thread10.IsBackground = true;
@@ -2838,7 +2838,7 @@ namespace GALTAVO
                         //Нажатие NumDecimal
                         case Keys.Decimal:
                             if (panel14.Enabled == false) break;
-                            panel14.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\shift_button_click.png");
+                            panel14.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/shift_button_click.png");
                             //Создание потока отправки команды нажатия кнопки SH
                             Thread thread11 = new Thread(ButtonPressType0Thread);
                             thread11.IsBackground = true;
@@ -2859,7 +2859,7 @@ namespace GALTAVO
                             }
                             if ((((mode == 0) || (mode == 1)) && ((active == 0) && (value != 0))) || (active == 5))
                             {
-                                panel3.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\save_button_click.png");
+                                panel3.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/save_button_click.png");
                                 //Создание потока отправки команды нажатия кнопки ENTER
                                 Thread thread12 = new Thread(ButtonPressType0Thread);
                                 thread12.IsBackground = true;
@@ -2878,7 +2878,7 @@ namespace GALTAVO
                                
                             if ((active1 == 4) || (active1 == 5))
                             {
-                                panel5.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\1_button_click.png");
+                                panel5.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/1_button_click.png");
                                 //Создание потока отправки команды нажатия кнопки Esc
                                 Thread thread13 = new Thread(ButtonPressType0Thread);
                                 thread13.IsBackground = true;
@@ -2889,7 +2889,7 @@ namespace GALTAVO
                         //Нажатие t
                         case Keys.T:
                             if (panel2.Enabled == false) break;
-                            panel2.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\tab_button_click.png");
+                            panel2.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/tab_button_click.png");
                             //Создание потока отправки команды нажатия кнопки tab
                             Thread thread14 = new Thread(ButtonPressType0Thread);
                             thread14.IsBackground = true;
@@ -2899,7 +2899,7 @@ namespace GALTAVO
                         //Нажатие m
                         case Keys.M:
                             if (panel1.Enabled == false) break;
-                            panel1.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\menu_button_click.png");
+                            panel1.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/menu_button_click.png");
                             //Создание потока отправки команды нажатия кнопки menu
                             Thread thread15 = new Thread(ButtonPressType0Thread);
                             thread15.IsBackground = true;
@@ -2910,7 +2910,7 @@ namespace GALTAVO
                         case Keys.U:
                         case Keys.I:
                             if (panel4.Enabled == false) break;
-                            panel4.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\UI_button_click.png");
+                            panel4.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/UI_button_click.png");
                             //Создание потока отправки команды нажатия кнопки u/i
                             Thread thread16 = new Thread(ButtonPressType0Thread);
                             thread16.IsBackground = true;
@@ -2953,76 +2953,76 @@ namespace GALTAVO
                     {
                         //Отжатие Num0
                         case Keys.NumPad0:
-                            panel15.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\0_button.png");
+                            panel15.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/0_button.png");
                             break;
                         //Отжатие Num1
                         case Keys.NumPad1:
-                            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\1_button.png");
+                            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/1_button.png");
                             break;
                         //Отжатие Num2
                         case Keys.NumPad2:
                             buttonPressExit.Set();
-                            panel6.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\2_button.png");
+                            panel6.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/2_button.png");
                             break;
                         //Отжатие Num3
                         case Keys.NumPad3:
-                            panel7.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\3_button.png");
+                            panel7.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/3_button.png");
                             break;
                         //Отжатие Num4
                         case Keys.NumPad4:
                             buttonPressExit.Set();
-                            panel8.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\4_button.png");
+                            panel8.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/4_button.png");
                             break;
                         //Отжатие Num5
                         case Keys.NumPad5:
-                            panel9.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\5_button.png");
+                            panel9.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/5_button.png");
                             break;
                         //Отжатие Num6
                         case Keys.NumPad6:
                             buttonPressExit.Set();
-                            panel10.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\6_button.png");
+                            panel10.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/6_button.png");
                             break;
                         //Отжатие Num7
                         case Keys.NumPad7:
-                            panel11.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\7_button.png");
+                            panel11.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/7_button.png");
                             break;
                         //Отжатие Num8
                         case Keys.NumPad8:
                             buttonPressExit.Set();
-                            panel12.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\8_button.png");
+                            panel12.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/8_button.png");
                             break;
                         //Отжатие Num9
                         case Keys.NumPad9:
-                            panel13.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\9_button.png");
+                            panel13.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/9_button.png");
                             break;
                         //Отжатие NumSub
                         case Keys.Subtract:
-                            panel16.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\mode_button.png");
+                            panel16.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/mode_button.png");
                             break;
                         //Отжатие NumDecimal
                         case Keys.Decimal:
-                            panel14.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\shift_button.png");
+                            panel14.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/shift_button.png");
                             break;
                         //Отжатие Enter
                         case Keys.Return:
-                            panel3.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\save_button.png");
+                            panel3.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/save_button.png");
                             break;
                         //Отжатие Esc
                         case Keys.Escape:
-                            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\1_button.png");
+                            panel5.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/1_button.png");
                             break;
                         //Отжатие t
                         case Keys.T:
-                            panel2.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\tab_button.png");
+                            panel2.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/tab_button.png");
                             break;
                         //Отжатие m
                         case Keys.M:
-                            panel1.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\menu_button.png");
+                            panel1.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/menu_button.png");
                             break;
                         //Отжатие u или i
                         case Keys.U:
                         case Keys.I:
-                            panel4.BackgroundImage = Image.FromFile(applicationPath + "Data\\Image\\UI_button.png");
+                            panel4.BackgroundImage = Image.FromFile(applicationPath + "Data/Image/UI_button.png");
                             break;
                     }
                 }
