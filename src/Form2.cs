@@ -211,7 +211,8 @@ namespace GALTAVO
                 ComboBox[i].SelectedIndexChanged += new EventHandler(ComboBox_SelectedIndexChanged);
                 Label[i] = new Label();
                 Label[i].Parent = panel1;
-                Label[i].SetBounds(228, 43 + 26 * i, 50, 13);
+                Label[i].AutoSize = true;
+                Label[i].Location = new Point(228, 43 + 26 * i);
                 Label[i].Text = "мА";
                 Label[i].Visible = false;
             }

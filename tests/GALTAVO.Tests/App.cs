@@ -18,6 +18,14 @@ namespace GALTAVO.Tests
         const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         public static readonly MouseEventArgs Click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
 
+        //Mono дает домену тестов каталог без конечного '/', а пути программы (applicationPath + "Data/...")
+        //ждут его, как при обычном запуске
+        static App()
+        {
+            AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+            if (!setup.ApplicationBase.EndsWith("/")) setup.ApplicationBase += "/";
+        }
+
         //Главное окно; новое, если прежнее закрыто
         public static Form1 Form1
         {
@@ -54,14 +62,20 @@ namespace GALTAVO.Tests
         {
             return (T)target.GetType().GetField(name, All).GetValue(target);
         }
+        public static void Set(object target, string name, object value)
+        {
+            target.GetType().GetField(name, All).SetValue(target, value);
+        }
         public static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, All).Invoke(target, args);
         }
-        //Обработчик события в потоке окна, без ожидания (он может показать окно сообщения)
+        //Обработчик события в потоке окна; ждем только его начала (он может показать окно сообщения)
         public static void Raise(Control form, string handler, params object[] args)
         {
-            form.BeginInvoke(new Action(() => Call(form, handler, args)));
+            ManualResetEvent started = new ManualResetEvent(false);
+            form.BeginInvoke(new Action(() => { started.Set(); Call(form, handler, args); }));
+            started.WaitOne();
         }
         public static void Until(Func<bool> condition, int milliseconds = 8000)
         {
@@ -137,6 +151,11 @@ namespace GALTAVO.Tests
         {
             Form1 form = Connect();
             Form2 old = Form2.SelfRefForm2;
+            if ((old != null) && !old.IsDisposed)
+            {
+                old.Invoke(new Action(old.Close));
+                Until(() => old.IsDisposed);
+            }
             Raise(form, "label2_MouseUp", form.label2, Click);
             Until(() => (Form2.SelfRefForm2 != old) && Form2.SelfRefForm2.IsHandleCreated);
             Thread.Sleep(200);
