@@ -14,6 +14,8 @@ namespace GALTAVO
         private TextBox[] TextBox2 = new TextBox[10];
         private ComboBox[] ComboBox = new ComboBox[10];
         private Label[] Label = new Label[10];
+        //Сигнал закрытия потока подсветки поля ввода
+        private ManualResetEvent textBoxBackColorClose = new ManualResetEvent(true);
         //Доступ к функциям из формы Form1, и обратно
         public static Form2 SelfRefForm2 { get; set; }
         //Список интерфейсных делегатов
@@ -101,6 +103,7 @@ namespace GALTAVO
         //Подсветка поля ввода цветом ошибки и возврат цвета
         private void TextBoxBackColorThread(Object obj)
         {
+            textBoxBackColorClose.Reset();
             IAsyncResult func_Result;
             textBoxBackColorStruct struct_temp = (textBoxBackColorStruct)obj;
 
@@ -109,6 +112,7 @@ namespace GALTAVO
             Thread.Sleep(TimeSpan.FromMilliseconds(800));
             func_Result = SelfRefForm2.BeginInvoke(new TextBoxBackColor_Delegate(TextBoxBackColorInterface), new object[] { struct_temp.TextBox, interfaceParametrsForm2.DefaultColor });
             func_Result.AsyncWaitHandle.WaitOne(interfaceParametrsForm2.TimeSpanAsyncResult);
+            textBoxBackColorClose.Set();
         }
         //Изменить интерфейс формы из потоков
         public void FormCloseInterface()
@@ -186,11 +190,12 @@ namespace GALTAVO
             InitializeComponent();
             SelfRefForm2 = this;
             CallBackInterface.callBackEventHandler = new CallBackInterface.callBackEvent(CallBackEventHandler);
-            //Установка параметров интерфейса
-            interfaceParametrsForm2.TimeSpanAsyncResult = Form1.SelfRefForm1.interfaceParametrsForm1.TimeSpanAsyncResult;
-            interfaceParametrsForm2.ErrorColor = Form1.SelfRefForm1.interfaceParametrsForm1.ErrorColor;
-            interfaceParametrsForm2.SuccessColor = Form1.SelfRefForm1.interfaceParametrsForm1.SuccessColor;
-            interfaceParametrsForm2.DefaultColor = Form1.SelfRefForm1.interfaceParametrsForm1.DefaultColor;
+            //Установка параметров интерфейса, как у формы Form1
+            interfaceParametrsForm1 parametrsForm1 = Form1.SelfRefForm1.interfaceParametrsForm1;
+            interfaceParametrsForm2.TimeSpanAsyncResult = parametrsForm1.TimeSpanAsyncResult;
+            interfaceParametrsForm2.ErrorColor = parametrsForm1.ErrorColor;
+            interfaceParametrsForm2.SuccessColor = parametrsForm1.SuccessColor;
+            interfaceParametrsForm2.DefaultColor = parametrsForm1.DefaultColor;
             //Вывод строк таблицы
             for (int i = 0; i < 10; i++)
             {
@@ -220,7 +225,7 @@ namespace GALTAVO
         //Обработчики интерфейса
         private void Form2_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (Form1.SelfRefForm1.readTableClose.WaitOne(TimeSpan.Zero) && Form1.SelfRefForm1.writeTableClose.WaitOne(TimeSpan.Zero) && Form1.SelfRefForm1.openTableClose.WaitOne(TimeSpan.Zero) && Form1.SelfRefForm1.saveTableClose.WaitOne(TimeSpan.Zero))
+            if (Form1.SelfRefForm1.readTableClose.WaitOne(TimeSpan.Zero) && Form1.SelfRefForm1.writeTableClose.WaitOne(TimeSpan.Zero) && Form1.SelfRefForm1.openTableClose.WaitOne(TimeSpan.Zero) && Form1.SelfRefForm1.saveTableClose.WaitOne(TimeSpan.Zero) && textBoxBackColorClose.WaitOne(TimeSpan.Zero))
             {
                 Form1.SelfRefForm1.showForm2 = false;
                 Form1.SelfRefForm1.label2.Enabled = true;

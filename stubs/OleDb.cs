@@ -15,7 +15,8 @@ namespace System.Data.OleDb
     {
         private string filePath;
         private HSSFWorkbook workbook;
-        private bool changed;
+        //Были добавлены строки: файл переписывается при закрытии
+        internal bool Changed;
 
         public OleDbConnection(string connectionString)
         {
@@ -28,22 +29,21 @@ namespace System.Data.OleDb
         }
         public void Close()
         {
-            if (!changed) return;
+            if (!Changed) return;
             using (FileStream stream = new FileStream(filePath, FileMode.Create)) workbook.Write(stream);
-            changed = false;
+            Changed = false;
         }
         public void Dispose()
         {
             Close();
         }
         //Лист, названный в запросе как [Имя$]
-        internal ISheet Sheet(string commandText, bool change)
+        internal ISheet Sheet(string commandText)
         {
             int start = commandText.IndexOf('[') + 1;
             string name = commandText.Substring(start, commandText.IndexOf("$]") - start);
             ISheet sheet = workbook.GetSheet(name);
             if (sheet == null) throw new InvalidOperationException("Could not find the object '" + name + "$'.");
-            changed |= change;
             return sheet;
         }
     }
@@ -78,19 +78,20 @@ namespace System.Data.OleDb
         //INSERT: строка значений параметров под последней строкой листа, пустое значение - пустая ячейка
         public int ExecuteNonQuery()
         {
-            ISheet sheet = connection.Sheet(commandText, true);
+            ISheet sheet = connection.Sheet(commandText);
             IRow row = sheet.CreateRow(sheet.LastRowNum + 1);
             for (int i = 0; i < Parameters.Count; i++)
             {
                 string value = Convert.ToString(Parameters[i].Value);
                 if (value != string.Empty) row.CreateCell(i).SetCellValue(value);
             }
+            connection.Changed = true;
             return 1;
         }
         //SELECT: строки под заголовком
         public OleDbDataReader ExecuteReader()
         {
-            return new OleDbDataReader(connection.Sheet(commandText, false));
+            return new OleDbDataReader(connection.Sheet(commandText));
         }
         public void Dispose()
         {

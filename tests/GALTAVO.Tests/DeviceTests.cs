@@ -96,18 +96,18 @@ namespace GALTAVO.Tests
             }
             Assert.Matches("^2{3,}468$", form.devParametrs.CurrentValue.ToString("F0"));
             //tab, U/I, меню и сохранение (выход из меню)
-            App.Raise(form, "panel2_MouseDown", null, App.Click);
-            Thread.Sleep(400);
-            Assert.Equal(1, form.devParametrs.CurrentActive);
-            App.Raise(form, "panel4_MouseDown", null, App.Click);
-            Thread.Sleep(400);
-            Assert.Equal(1, form.devParametrs.CurrentMode);
-            App.Raise(form, "panel1_MouseDown", null, App.Click);
-            Thread.Sleep(400);
-            Assert.Equal(5, form.devParametrs.CurrentActive);
-            App.Raise(form, "panel3_MouseDown", null, App.Click);
-            Thread.Sleep(400);
-            Assert.Equal(1, form.devParametrs.CurrentActive);
+            foreach (Tuple<string, Func<int>, int> press in new[]
+            {
+                Tuple.Create("panel2", (Func<int>)(() => form.devParametrs.CurrentActive), 1),
+                Tuple.Create("panel4", (Func<int>)(() => form.devParametrs.CurrentMode), 1),
+                Tuple.Create("panel1", (Func<int>)(() => form.devParametrs.CurrentActive), 5),
+                Tuple.Create("panel3", (Func<int>)(() => form.devParametrs.CurrentActive), 1),
+            })
+            {
+                App.Raise(form, press.Item1 + "_MouseDown", null, App.Click);
+                Thread.Sleep(400);
+                Assert.Equal(press.Item3, press.Item2());
+            }
         }
 
         [Fact]
@@ -206,7 +206,8 @@ namespace GALTAVO.Tests
             Assert.Equal("3.250", App.Cell(1, 7, 3));
             App.Until(() => App.Ui(form2, () => textBox1[2].BackColor) == form.interfaceParametrsForm1.SuccessColor);
             App.Until(() => App.Ui(form2, () => textBox1[3].BackColor) == form.interfaceParametrsForm1.ErrorColor);
-            App.Until(() => form.writeTableClose.WaitOne(0) && App.Ui(form2, () => textBox1[3].BackColor) == Color.White);
+            App.Until(() => form.writeTableClose.WaitOne(0) && App.Field<ManualResetEvent>(form2, "textBoxBackColorClose").WaitOne(0));
+            Assert.Equal(Color.White, App.Ui(form2, () => textBox1[3].BackColor));
             Assert.Equal(cell4, App.Cell(1, 7, 4));
 
             //Закрытие возвращает ссылку; новое окно открывается с тем же режимом и таблицей
