@@ -11,15 +11,12 @@ namespace GALTAVO.Tests
     //Работа с прибором (заглушкой) из главного окна и окна таблиц
     public class DeviceTests
     {
-        static KeyEventArgs Press(Keys key)
-        {
-            return new KeyEventArgs(key);
-        }
+        //Нажатие и отпускание клавиши, удержанной 100 мс, как это делает человек
         static void KeyStroke(Form1 form, Keys key)
         {
-            App.Raise(form, "Form1_KeyDown", form, Press(key));
+            App.Raise(form, "Form1_KeyDown", form, new KeyEventArgs(key));
             Thread.Sleep(100);
-            App.Raise(form, "Form1_KeyUp", form, Press(key));
+            App.Raise(form, "Form1_KeyUp", form, new KeyEventArgs(key));
             Thread.Sleep(400);
         }
 
@@ -200,8 +197,8 @@ namespace GALTAVO.Tests
             //Enter записывает ячейку, текст не число не пишет ничего
             form2.Invoke(new Action(() => { textBox1[2].Text = "3,25"; textBox1[3].Text = "три"; }));
             string cell4 = App.Cell(1, 7, 4);
-            App.Raise(form2, "TextBox1_KeyDown", textBox1[2], Press(Keys.Enter));
-            App.Raise(form2, "TextBox1_KeyDown", textBox1[3], Press(Keys.Enter));
+            App.Raise(form2, "TextBox1_KeyDown", textBox1[2], new KeyEventArgs(Keys.Enter));
+            App.Raise(form2, "TextBox1_KeyDown", textBox1[3], new KeyEventArgs(Keys.Enter));
             App.Until(() => App.Ui(form2, () => textBox2[2].Text) == "3.250");
             Assert.Equal("3.250", App.Cell(1, 7, 3));
             App.Until(() => App.Ui(form2, () => textBox1[2].BackColor) == form.interfaceParametrsForm1.SuccessColor);
@@ -245,7 +242,7 @@ namespace GALTAVO.Tests
             object serialPort = App.Field<object>(form, "serialPort");
 
             form2.Invoke(new Action(() => textBox1[0].Text = "1"));
-            App.Raise(form2, "TextBox1_KeyDown", textBox1[0], Press(Keys.Enter));
+            App.Raise(form2, "TextBox1_KeyDown", textBox1[0], new KeyEventArgs(Keys.Enter));
             App.Until(() => !form.writeTableClose.WaitOne(0));
             form.BeginInvoke(new Action(form.Close));
             Thread.Sleep(300);
