@@ -114,6 +114,8 @@ namespace GALTAVO
                 serialPort.DataBits = 8;
                 serialPort.Handshake = System.IO.Ports.Handshake.None;
                 serialPort.Encoding = Encoding.ASCII;
+                //Снятие прежней подписки, чтобы при повторном подключении обработчик не добавлялся второй раз
+                serialPort.DataReceived -= new SerialDataReceivedEventHandler(serialPort_DataReceived);
                 serialPort.DataReceived += new
                     SerialDataReceivedEventHandler(serialPort_DataReceived);
                 serialPort.ReadBufferSize = 4096;
@@ -275,7 +277,7 @@ namespace GALTAVO
                 data = new byte[12];
 
                 //Была вызвана функция отключения
-                if (threadExit.WaitOne(TimeSpan.Zero)) return true;
+                if (threadExit.WaitOne(TimeSpan.Zero)) return false;
 
                 //Несколько попыток
                 for (int i = 0; i < 3; i++)
@@ -1013,8 +1015,6 @@ namespace GALTAVO
             //Массив событий для поиска событий об закрытии потока, обновления экрана
             ManualResetEvent[] quitButton1Exit = new ManualResetEvent[] { buttonPressExit, threadExit };
 
-            buttonPressExit.Reset();
-
             do
             {
                 switch (button)
@@ -1095,6 +1095,8 @@ namespace GALTAVO
                     readDisplayBufferThread.Name = "Read Display Buffer of Device";
                     readDisplayBufferThread.Start();
                 }
+                //Версия ПО прибора не прочитана: закрытие COM-порта
+                else Disconnect();
             }
             else
             {
@@ -1276,10 +1278,11 @@ namespace GALTAVO
                 return;
             }
     
+            OleDbConnection connection = null;
             try
             {
                 string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + applicationPath + "Data/Temp/" + fileName + ";Extended Properties=Excel 8.0;";
-                OleDbConnection connection = new OleDbConnection(connectionString);
+                connection = new OleDbConnection(connectionString);
                 connection.Open();
 
                 OleDbCommand command = new OleDbCommand("INSERT INTO [Лист1$] VALUES (@value, @band)", connection);
@@ -1307,6 +1310,7 @@ namespace GALTAVO
                 //Попытка удаления временного файла
                 try
                 {
+                    if (connection != null) connection.Dispose();
                     File.Delete(applicationPath + "Data/Temp/" + fileName);
                     saveTableClose.Set();
                     return;
@@ -1520,6 +1524,7 @@ namespace GALTAVO
                 //Попытка удаления временного файла
                 try
                 {
+                    connection.Dispose();
                     File.Delete(applicationPath + "Data/Temp/" + fileName);
                     saveTableClose.Set();
                     return;
@@ -1619,6 +1624,8 @@ namespace GALTAVO
             }
             catch
             {
+                //Закрытие файла
+                connection.Dispose();
                 //Разблокировать вкладку
                 func_Result = Form2.SelfRefForm2.BeginInvoke(new Form2.TableDataEnable_Delegate(Form2.SelfRefForm2.TableDataEnableInterface), new object[] { 1 });
                 func_Result.AsyncWaitHandle.WaitOne(interfaceParametrsForm1.TimeSpanAsyncResult);
@@ -1757,6 +1764,8 @@ namespace GALTAVO
             }
             catch
             {
+                //Закрытие файла
+                connection.Dispose();
                 //Разблокировать вкладку
                 func_Result = Form2.SelfRefForm2.BeginInvoke(new Form2.TableDataEnable_Delegate(Form2.SelfRefForm2.TableDataEnableInterface), new object[] { 1 });
                 func_Result.AsyncWaitHandle.WaitOne(interfaceParametrsForm1.TimeSpanAsyncResult);
@@ -2203,6 +2212,8 @@ namespace GALTAVO
             {
                 try
                 {
+                    //Прежнее изображение символа освобождается после замены
+                    Image image = panelDisplay[i].BackgroundImage;
                     //Заполнение регистра индикатора
                     if ((displayBuffer[i] > 32 && displayBuffer[i] < 128) || (displayBuffer[i] > 159))
                     {
@@ -2212,6 +2223,7 @@ namespace GALTAVO
                     {
                         panelDisplay[i].BackgroundImage = null;
                     }
+                    if (image != null) image.Dispose();
                 }
                 catch
                 {
@@ -2492,6 +2504,7 @@ namespace GALTAVO
                 Thread thread = new Thread(ButtonPressType1Thread);
                 thread.IsBackground = true;
                 thread.Name = "Button Press Thread";
+                buttonPressExit.Reset();
                 thread.Start((int)1);
             }
         }
@@ -2522,6 +2535,7 @@ namespace GALTAVO
                 Thread thread = new Thread(ButtonPressType1Thread);
                 thread.IsBackground = true;
                 thread.Name = "Button Press Thread";
+                buttonPressExit.Reset();
                 thread.Start((int)3);
             }
         }
@@ -2552,6 +2566,7 @@ namespace GALTAVO
                 Thread thread = new Thread(ButtonPressType1Thread);
                 thread.IsBackground = true;
                 thread.Name = "Button Press Thread";
+                buttonPressExit.Reset();
                 thread.Start((int)5);
             }
         }
@@ -2582,6 +2597,7 @@ namespace GALTAVO
                 Thread thread = new Thread(ButtonPressType1Thread);
                 thread.IsBackground = true;
                 thread.Name = "Button Press Thread";
+                buttonPressExit.Reset();
                 thread.Start((int)7);
             }
         }
@@ -2753,6 +2769,7 @@ namespace GALTAVO
                             Thread thread2 = new Thread(ButtonPressType1Thread);
                             thread2.IsBackground = true;
                             thread2.Name = "Button Press Thread";
+                            buttonPressExit.Reset();
                             thread2.Start((int)1);
                             break;
                         //Нажатие Num3
@@ -2773,6 +2790,7 @@ namespace GALTAVO
                             Thread thread4 = new Thread(ButtonPressType1Thread);
                             thread4.IsBackground = true;
                             thread4.Name = "Button Press Thread";
+                            buttonPressExit.Reset();
                             thread4.Start((int)3);
                             break;
                         //Нажатие Num5
@@ -2793,6 +2811,7 @@ namespace GALTAVO
                             Thread thread6 = new Thread(ButtonPressType1Thread);
                             thread6.IsBackground = true;
                             thread6.Name = "Button Press Thread";
+                            buttonPressExit.Reset();
                             thread6.Start((int)5);
                             break;
                         //Нажатие Num7
@@ -2813,6 +2832,7 @@ namespace GALTAVO
                             Thread thread8 = new Thread(ButtonPressType1Thread);
                             thread8.IsBackground = true;
                             thread8.Name = "Button Press Thread";
+                            buttonPressExit.Reset();
                             thread8.Start((int)7);
                             break;
                         //Нажатие Num9
