@@ -103,7 +103,7 @@ namespace GALTAVO
             return crc;
         }
         //Открытие COM-порта
-        private bool Сonnect(string portName)
+        private bool Connect(string portName)
         {
             try
             {
@@ -1080,7 +1080,7 @@ namespace GALTAVO
             thread.Name = "Clear Temp Directory Thread";
             thread.Start();
             //Открытие COM-порта
-            if (Сonnect(comboBox1.Items[interfaceParametrsForm1.ComboBox1Index].ToString()))
+            if (Connect(comboBox1.Items[interfaceParametrsForm1.ComboBox1Index].ToString()))
             {
                 
                 //Чтение версии ПО прибора
