@@ -6,7 +6,6 @@ using System.IO.Ports;
 using System.Threading;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using System.Linq;
 using System.Globalization;
 using System.Drawing;
 
@@ -175,7 +174,7 @@ namespace GALTAVO
 
                         try
                         {
-                            PortNumber[k] = Int32.Parse(new string(x2.ToArray()));
+                            PortNumber[k] = Int32.Parse(new string(x2));
                         }
                         catch
                         {
@@ -433,7 +432,7 @@ namespace GALTAVO
                 {
                     ver[i] = (char)rx[i + 4];
                 }
-                devParametrs.Revision = new string(ver.ToArray());
+                devParametrs.Revision = new string(ver);
                 return true;
             }
             return false;
@@ -511,7 +510,7 @@ namespace GALTAVO
 
             if (Send(tx, 500, out rx))
             {
-                value = (ushort)(((int)rx[5] << 8) + (int)rx[4]);
+                value = (ushort)((rx[5] << 8) + rx[4]);
                 return true;
             }
             return false;
@@ -537,7 +536,7 @@ namespace GALTAVO
 
             if (Send(tx, 500, out rx))
             {
-                value = (ushort)(((int)rx[5] << 8) + (int)rx[4]);
+                value = (ushort)((rx[5] << 8) + rx[4]);
                 return true;
             }
             return false;
@@ -1176,7 +1175,7 @@ namespace GALTAVO
                     if (ReadFLASHU(struct_temp.CurrentTable, i + 1, out value))
                     {
                         //Вывод параметров на формы (ячейка, группа ячеек, група ячеек с назначением)
-                        func_Result = Form2.SelfRefForm2.BeginInvoke(new Form2.TableDataOut_Delegate(Form2.SelfRefForm2.TableDataOutInterface), new object[] { struct_temp.TextBox1[i], struct_temp.TextBox2[i], struct_temp.ComboBox[i], struct_temp.Label[i], struct_temp.Mode, (string)value[0], (int)value[1] });
+                        func_Result = Form2.SelfRefForm2.BeginInvoke(new Form2.TableDataOut_Delegate(Form2.SelfRefForm2.TableDataOutInterface), new object[] { struct_temp.TextBox1[i], struct_temp.TextBox2[i], struct_temp.ComboBox[i], struct_temp.Label[i], struct_temp.Mode, value[0], value[1] });
                         func_Result.AsyncWaitHandle.WaitOne(interfaceParametrsForm1.TimeSpanAsyncResult);
                     }
                     else
@@ -2489,7 +2488,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)0);
+            thread.Start(0);
         }
         private void panel5_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2505,7 +2504,7 @@ namespace GALTAVO
                 thread.IsBackground = true;
                 thread.Name = "Button Press Thread";
                 buttonPressExit.Reset();
-                thread.Start((int)1);
+                thread.Start(1);
             }
         }
         private void panel6_MouseUp(object sender, MouseEventArgs e)
@@ -2520,7 +2519,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)2);
+            thread.Start(2);
         }
         private void panel7_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2536,7 +2535,7 @@ namespace GALTAVO
                 thread.IsBackground = true;
                 thread.Name = "Button Press Thread";
                 buttonPressExit.Reset();
-                thread.Start((int)3);
+                thread.Start(3);
             }
         }
         private void panel8_MouseUp(object sender, MouseEventArgs e)
@@ -2551,7 +2550,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)4);
+            thread.Start(4);
         }
         private void panel9_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2567,7 +2566,7 @@ namespace GALTAVO
                 thread.IsBackground = true;
                 thread.Name = "Button Press Thread";
                 buttonPressExit.Reset();
-                thread.Start((int)5);
+                thread.Start(5);
             }
         }
         private void panel10_MouseUp(object sender, MouseEventArgs e)
@@ -2582,7 +2581,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)6);
+            thread.Start(6);
         }
         private void panel11_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2598,7 +2597,7 @@ namespace GALTAVO
                 thread.IsBackground = true;
                 thread.Name = "Button Press Thread";
                 buttonPressExit.Reset();
-                thread.Start((int)7);
+                thread.Start(7);
             }
         }
         private void panel12_MouseUp(object sender, MouseEventArgs e)
@@ -2613,7 +2612,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)8);
+            thread.Start(8);
         }
         private void panel13_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2626,7 +2625,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)10);
+            thread.Start(10);
         }
         private void panel14_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2639,7 +2638,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)9);
+            thread.Start(9);
         }
         private void panel15_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2652,7 +2651,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)11);
+            thread.Start(11);
         }
         private void panel16_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2665,7 +2664,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)12);
+            thread.Start(12);
         }
         private void panel4_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2678,7 +2677,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)13);
+            thread.Start(13);
         }
         private void panel3_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2691,7 +2690,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)14);
+            thread.Start(14);
         }
         private void panel2_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2704,7 +2703,7 @@ namespace GALTAVO
             Thread thread = new Thread(ButtonPressType0Thread);
             thread.IsBackground = true;
             thread.Name = "Button Press Thread";
-            thread.Start((int)15);
+            thread.Start(15);
         }
         private void panel1_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2749,7 +2748,7 @@ namespace GALTAVO
                             Thread thread = new Thread(ButtonPressType0Thread);
                             thread.IsBackground = true;
                             thread.Name = "Button Press Thread";
-                            thread.Start((int)9);
+                            thread.Start(9);
                             break;
                         //Нажатие Num1
                         case Keys.NumPad1:
@@ -2759,7 +2758,7 @@ namespace GALTAVO
                             Thread thread1 = new Thread(ButtonPressType0Thread);
                             thread1.IsBackground = true;
                             thread1.Name = "Button Press Thread";
-                            thread1.Start((int)0);
+                            thread1.Start(0);
                             break;
                         //Нажатие Num2
                         case Keys.NumPad2:
@@ -2770,7 +2769,7 @@ namespace GALTAVO
                             thread2.IsBackground = true;
                             thread2.Name = "Button Press Thread";
                             buttonPressExit.Reset();
-                            thread2.Start((int)1);
+                            thread2.Start(1);
                             break;
                         //Нажатие Num3
                         case Keys.NumPad3:
@@ -2780,7 +2779,7 @@ namespace GALTAVO
                             Thread thread3 = new Thread(ButtonPressType0Thread);
                             thread3.IsBackground = true;
                             thread3.Name = "Button Press Thread";
-                            thread3.Start((int)2);
+                            thread3.Start(2);
                             break;
                         //Нажатие Num4
                         case Keys.NumPad4:
@@ -2791,7 +2790,7 @@ namespace GALTAVO
                             thread4.IsBackground = true;
                             thread4.Name = "Button Press Thread";
                             buttonPressExit.Reset();
-                            thread4.Start((int)3);
+                            thread4.Start(3);
                             break;
                         //Нажатие Num5
                         case Keys.NumPad5:
@@ -2801,7 +2800,7 @@ namespace GALTAVO
                             Thread thread5 = new Thread(ButtonPressType0Thread);
                             thread5.IsBackground = true;
                             thread5.Name = "Button Press Thread";
-                            thread5.Start((int)4);
+                            thread5.Start(4);
                             break;
                         //Нажатие Num6
                         case Keys.NumPad6:
@@ -2812,7 +2811,7 @@ namespace GALTAVO
                             thread6.IsBackground = true;
                             thread6.Name = "Button Press Thread";
                             buttonPressExit.Reset();
-                            thread6.Start((int)5);
+                            thread6.Start(5);
                             break;
                         //Нажатие Num7
                         case Keys.NumPad7:
@@ -2822,7 +2821,7 @@ namespace GALTAVO
                             Thread thread7 = new Thread(ButtonPressType0Thread);
                             thread7.IsBackground = true;
                             thread7.Name = "Button Press Thread";
-                            thread7.Start((int)6);
+                            thread7.Start(6);
                             break;
                         //Нажатие Num8
                         case Keys.NumPad8:
@@ -2833,7 +2832,7 @@ namespace GALTAVO
                             thread8.IsBackground = true;
                             thread8.Name = "Button Press Thread";
                             buttonPressExit.Reset();
-                            thread8.Start((int)7);
+                            thread8.Start(7);
                             break;
                         //Нажатие Num9
                         case Keys.NumPad9:
@@ -2843,7 +2842,7 @@ namespace GALTAVO
                             Thread thread9 = new Thread(ButtonPressType0Thread);
                             thread9.IsBackground = true;
                             thread9.Name = "Button Press Thread";
-                            thread9.Start((int)8);
+                            thread9.Start(8);
                             break;
                         //Нажатие NumSub
                         case Keys.Subtract:
@@ -2853,7 +2852,7 @@ namespace GALTAVO
                             Thread thread10 = new Thread(ButtonPressType0Thread);
                             thread10.IsBackground = true;
                             thread10.Name = "Button Press Thread";
-                            thread10.Start((int)11);
+                            thread10.Start(11);
                             break;
                         //Нажатие NumDecimal
                         case Keys.Decimal:
@@ -2863,7 +2862,7 @@ namespace GALTAVO
                             Thread thread11 = new Thread(ButtonPressType0Thread);
                             thread11.IsBackground = true;
                             thread11.Name = "Button Press Thread";
-                            thread11.Start((int)10);
+                            thread11.Start(10);
                             break;
                         //Нажатие Enter
                         case Keys.Return:
@@ -2884,7 +2883,7 @@ namespace GALTAVO
                                 Thread thread12 = new Thread(ButtonPressType0Thread);
                                 thread12.IsBackground = true;
                                 thread12.Name = "Button Press Thread";
-                                thread12.Start((int)13);
+                                thread12.Start(13);
                             }
                             break;
                         //Нажатие Esc
@@ -2903,7 +2902,7 @@ namespace GALTAVO
                                 Thread thread13 = new Thread(ButtonPressType0Thread);
                                 thread13.IsBackground = true;
                                 thread13.Name = "Button Press Thread";
-                                thread13.Start((int)0);
+                                thread13.Start(0);
                             }
                             break;
                         //Нажатие t
@@ -2914,7 +2913,7 @@ namespace GALTAVO
                             Thread thread14 = new Thread(ButtonPressType0Thread);
                             thread14.IsBackground = true;
                             thread14.Name = "Button Press Thread";
-                            thread14.Start((int)14);
+                            thread14.Start(14);
                             break;
                         //Нажатие m
                         case Keys.M:
@@ -2924,7 +2923,7 @@ namespace GALTAVO
                             Thread thread15 = new Thread(ButtonPressType0Thread);
                             thread15.IsBackground = true;
                             thread15.Name = "Button Press Thread";
-                            thread15.Start((int)15);
+                            thread15.Start(15);
                             break;
                         //Нажатие u или i
                         case Keys.U:
@@ -2935,7 +2934,7 @@ namespace GALTAVO
                             Thread thread16 = new Thread(ButtonPressType0Thread);
                             thread16.IsBackground = true;
                             thread16.Name = "Button Press Thread";
-                            thread16.Start((int)12);
+                            thread16.Start(12);
                             break;
                     }
                 }
@@ -3069,7 +3068,7 @@ namespace GALTAVO
                 Thread thread = new Thread(WriteCallibrationValue);
                 thread.IsBackground = true;
                 thread.Name = "Write New DAC Value Thread";
-                thread.Start((int)param);
+                thread.Start(param);
             }
         }
         //Обработчик клика по панели шагов для изменения размера шага
