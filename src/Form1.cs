@@ -2093,7 +2093,7 @@ namespace GALTAVO
             label1.Text = "Подключение";
             SelfRefForm1.Text = "Конфигуратор ElleDor-201И [02.01.0000/21.03.2017] [Отключен]";
             label2.Enabled = false;
-            for (int i = 0; i < 40; i++)
+            for (int i = 0; i < panelDisplay.Length; i++)
             {
                 panelDisplay[i].BackgroundImage = null;
             }
@@ -2734,7 +2734,7 @@ namespace GALTAVO
                 new KeyEventArgs(Keys.I),
             };
 
-            for (int i = 0; i < 18; i++)
+            for (int i = 0; i < keys.Length; i++)
             {
                 if (e.KeyData == keys[i].KeyData)
                 {
@@ -2964,7 +2964,7 @@ namespace GALTAVO
                 new KeyEventArgs(Keys.I),
             };
 
-            for (int i = 0; i < 18; i++)
+            for (int i = 0; i < keys.Length; i++)
             {
                 if (e.KeyData == keys[i].KeyData)
                 {
