@@ -868,7 +868,7 @@ namespace GALTAVO
                                 return;
                             }
                         }
-                        //Сила тока (значение в первой строке)
+                        //Напряжение (значение в первой строке)
                         else if (displayBuffer[39] == 67)
                         {
                             devParametrs.CurrentMode = 0;
