@@ -166,15 +166,15 @@ namespace GALTAVO
                 {
                     if (PortName[i][j] == 'M')
                     {
-                        char[] x2 = new char[PortName[i].Length - j - 1];
-                        for (int m = 0; m < x2.Length; m++)
+                        char[] numberChars = new char[PortName[i].Length - j - 1];
+                        for (int m = 0; m < numberChars.Length; m++)
                         {
-                            x2[m] = PortName[i][j + m + 1];
+                            numberChars[m] = PortName[i][j + m + 1];
                         }
 
                         try
                         {
-                            PortNumber[k] = Int32.Parse(new string(x2));
+                            PortNumber[k] = Int32.Parse(new string(numberChars));
                         }
                         catch
                         {
@@ -573,7 +573,7 @@ namespace GALTAVO
         }
         private bool WriteFLASHU(int tab, int cell, float valueU, int format)
         {
-            byte[] Z = BitConverter.GetBytes(valueU);
+            byte[] valueBytes = BitConverter.GetBytes(valueU);
 
             byte[] tx = new byte[12];
             tx[0] = 0xCA;
@@ -582,7 +582,7 @@ namespace GALTAVO
             tx[3] = (byte)cell;
             for (int i = 4; i < 8; i++)
             {
-                tx[i] = Z[i - 4];
+                tx[i] = valueBytes[i - 4];
             }
             tx[8] = (byte)format;
             tx[9] = 0x20;
@@ -599,7 +599,7 @@ namespace GALTAVO
         }
         private bool WriteFLASHI(int tab, int cell, float valueI)
         {
-            byte[] Z = BitConverter.GetBytes(valueI);
+            byte[] valueBytes = BitConverter.GetBytes(valueI);
 
             byte[] tx = new byte[12];
             tx[0] = 0xCA;
@@ -608,7 +608,7 @@ namespace GALTAVO
             tx[3] = (byte)cell;
             for (int i = 4; i < 8; i++)
             {
-                tx[i] = Z[i - 4];
+                tx[i] = valueBytes[i - 4];
             }
             tx[8] = 0x00;
             tx[9] = 0x20;
@@ -644,13 +644,13 @@ namespace GALTAVO
 
             if (Send(tx, 500, out rx))
             {
-                byte[] x = new byte[4];
+                byte[] valueBytes = new byte[4];
                 for (int i = 4; i < 8; i++)
                 {
-                    x[i - 4] = rx[i];
+                    valueBytes[i - 4] = rx[i];
                 }
                 //Пустое поле
-                if ((x[0] == 0xFF) && (x[1] == 0xFF) && (x[2] == 0xFF) && (x[3] == 0xFF))
+                if ((valueBytes[0] == 0xFF) && (valueBytes[1] == 0xFF) && (valueBytes[2] == 0xFF) && (valueBytes[3] == 0xFF))
                 {
                     value[0] = "пусто";
                     value[1] = 0;
@@ -660,7 +660,7 @@ namespace GALTAVO
                 {
                     try
                     {
-                        value[0] = BitConverter.ToSingle(x, 0).ToString("F3", CultureInfo.InvariantCulture);
+                        value[0] = BitConverter.ToSingle(valueBytes, 0).ToString("F3", CultureInfo.InvariantCulture);
                         value[1] = (int)rx[8];
                     }
                     catch
@@ -693,13 +693,13 @@ namespace GALTAVO
 
             if (Send(tx, 500, out rx))
             {
-                byte[] x = new byte[4];
+                byte[] valueBytes = new byte[4];
                 for (int i = 4; i < 8; i++)
                 {
-                    x[i - 4] = rx[i];
+                    valueBytes[i - 4] = rx[i];
                 }
                 //Пустое поле
-                if ((x[0] == 0xFF) && (x[1] == 0xFF) && (x[2] == 0xFF) && (x[3] == 0xFF))
+                if ((valueBytes[0] == 0xFF) && (valueBytes[1] == 0xFF) && (valueBytes[2] == 0xFF) && (valueBytes[3] == 0xFF))
                 {
                     value = "пусто";
                 }
@@ -708,7 +708,7 @@ namespace GALTAVO
                 {
                     try
                     {
-                        value = BitConverter.ToSingle(x, 0).ToString("F3", CultureInfo.InvariantCulture);
+                        value = BitConverter.ToSingle(valueBytes, 0).ToString("F3", CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -909,40 +909,40 @@ namespace GALTAVO
         public bool FormatWriteValue(string source, out float value)
         {
             value = 0;
-            string gap = string.Empty;
+            string valueString = string.Empty;
 
             for (int i = 0; i < source.Length; i++)
             {
                 if (source[i] == '.' || source[i] == ',')
                 {
-                    gap = gap + CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator;
+                    valueString = valueString + CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator;
                 }
                 else
                 {
-                    gap = gap + source[i];
+                    valueString = valueString + source[i];
                 }
             }
 
-            for (int i = 0; i < gap.Length - CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator.Length; i++)
+            for (int i = 0; i < valueString.Length - CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator.Length; i++)
             {
                 for (int j = 0; j < CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator.Length; j++)
                 {
-                    if (gap[i + j] != CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator[j]) break;
+                    if (valueString[i + j] != CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator[j]) break;
 
                     if (j == CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator.Length - 1)
                     {
-                        if ((gap.Length - CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator.Length - i) <= 4) break;
+                        if ((valueString.Length - CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator.Length - i) <= 4) break;
 
-                        string gap1 = string.Empty;
+                        string cutValueString = string.Empty;
                         for (int k = 0; k < i + CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator.Length + 4; k++)
                         {
-                            gap1 = gap1 + gap[k];
+                            cutValueString = cutValueString + valueString[k];
                         }
-                        gap = gap1;
+                        valueString = cutValueString;
 
                         try
                         {
-                            value = float.Parse(gap, CultureInfo.InvariantCulture);
+                            value = float.Parse(valueString, CultureInfo.InvariantCulture);
                         }
                         catch
                         {
@@ -955,7 +955,7 @@ namespace GALTAVO
             }
             try
             {
-                value = float.Parse(gap, CultureInfo.InvariantCulture);
+                value = float.Parse(valueString, CultureInfo.InvariantCulture);
             }
             catch
             {
